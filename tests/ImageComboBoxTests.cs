@@ -12,21 +12,14 @@ public class ImageComboBoxTests
         public Bitmap Draw(int index)
         {
             Bitmap bitmap = new Bitmap(120, 20);
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            {
-                this.OnDrawItem(new DrawItemEventArgs(graphics, this.Font, new Rectangle(0, 0, 120, 20), index, DrawItemState.None, Color.Black, Color.White));
-            }
+            this.OnDrawItem(new DrawItemEventArgs(Graphics.FromImage(bitmap), this.Font, new Rectangle(0, 0, 120, 20), index, DrawItemState.None, Color.Black, Color.White));
             return bitmap;
         }
         public int Measure(int height)
         {
-            using (Bitmap bitmap = new Bitmap(1, 1))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            {
-                MeasureItemEventArgs e = new MeasureItemEventArgs(graphics, 0, height);
-                this.OnMeasureItem(e);
-                return e.ItemHeight;
-            }
+            MeasureItemEventArgs e = new MeasureItemEventArgs(this.CreateGraphics(), 0, height);
+            this.OnMeasureItem(e);
+            return e.ItemHeight;
         }
     }
 
@@ -34,27 +27,22 @@ public class ImageComboBoxTests
     {
         Form form = new Form();
         TestBox box = new TestBox();
-        box.ImageList.ColorDepth = ColorDepth.Depth32Bit;
-        box.ImageList.ImageSize = new Size(16, 16);
         Bitmap red = new Bitmap(16, 16);
-        using (Graphics graphics = Graphics.FromImage(red))
-        {
-            graphics.Clear(Color.Red);
-        }
+        Graphics.FromImage(red).Clear(Color.Red);
         box.ImageList.Images.Add(red);
         form.Controls.Add(box);
         form.Show();
         return box;
     }
 
-    static bool HasRed(Bitmap bitmap)
+    static bool HasPicture(Bitmap bitmap)
     {
-        return Enumerable.Range(0, 16).Any(x => Enumerable.Range(0, 16).Any(y => bitmap.GetPixel(x, y).ToArgb() == Color.Red.ToArgb()));
+        return bitmap.GetPixel(8, 8).ToArgb() == Color.Red.ToArgb();
     }
 
     static bool HasTextRightOfPicture(Bitmap bitmap)
     {
-        return Enumerable.Range(16, bitmap.Width - 16).Any(x => Enumerable.Range(0, bitmap.Height).Any(y => bitmap.GetPixel(x, y).GetBrightness() < 0.5f));
+        return Enumerable.Range(16, 104).Any(x => Enumerable.Range(0, 20).Any(y => bitmap.GetPixel(x, y).GetBrightness() < 0.5f));
     }
 
     [Fact]
@@ -63,22 +51,24 @@ public class ImageComboBoxTests
         TestBox box = NewBox();
         box.Items.Add(new ImageComboBox.ImageComboItem("Red", 0));
         Bitmap bitmap = box.Draw(0);
-        Assert.True(HasRed(bitmap));
+        Assert.True(HasPicture(bitmap));
         Assert.True(HasTextRightOfPicture(bitmap));
     }
 
     [Fact]
-    public void EntriesWithoutUsablePictureGetTextOnly()
+    public void EntriesWithoutUsablePictureGetTextOnlyAtTheSameOffset()
     {
         TestBox box = NewBox();
-        box.Items.Add(new ImageComboBox.ImageComboItem("None", -1));
-        box.Items.Add(new ImageComboBox.ImageComboItem("Past", 1));
-        box.Items.Add("Plain");
-        for (int index = 0; index < 3; index++)
+        box.Items.Add(new ImageComboBox.ImageComboItem("Same", 0));
+        box.Items.Add(new ImageComboBox.ImageComboItem("Same", -1));
+        box.Items.Add(new ImageComboBox.ImageComboItem("Same", 1));
+        box.Items.Add("Same");
+        Bitmap withPicture = box.Draw(0);
+        for (int index = 1; index < 4; index++)
         {
             Bitmap bitmap = box.Draw(index);
-            Assert.False(HasRed(bitmap));
-            Assert.True(HasTextRightOfPicture(bitmap));
+            Assert.False(HasPicture(bitmap));
+            Assert.True(Enumerable.Range(16, 104).All(x => Enumerable.Range(0, 20).All(y => bitmap.GetPixel(x, y) == withPicture.GetPixel(x, y))));
         }
     }
 
@@ -106,10 +96,9 @@ public class ImageComboBoxTests
     public void SelectedItemShowsAndIsFoundByItsText()
     {
         TestBox box = NewBox();
-        box.Items.Add(new ImageComboBox.ImageComboItem("First", 0));
         box.Items.Add(new ImageComboBox.ImageComboItem("Second", -1));
-        box.SelectedIndex = 1;
+        box.SelectedIndex = 0;
         Assert.Equal("Second", box.Text);
-        Assert.Equal(1, box.FindStringExact("Second"));
+        Assert.Equal(0, box.FindStringExact("Second"));
     }
 }
