@@ -69,11 +69,11 @@ namespace G2Map
         {
             e.DrawBackground();
             e.DrawFocusRectangle();
-            StringFormat sFormat = new StringFormat();
-            sFormat.LineAlignment = StringAlignment.Center;
-            sFormat.Alignment = StringAlignment.Center;
+            using (StringFormat sFormat = new StringFormat())
             using (SolidBrush drawBrush = new SolidBrush(e.ForeColor))
             {
+                sFormat.LineAlignment = StringAlignment.Center;
+                sFormat.Alignment = StringAlignment.Center;
                 // Index is negative when there is no item to draw, such as the edit area with no
                 // selection; the control's own Text is drawn there.
                 if (e.Index < 0)
