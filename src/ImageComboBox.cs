@@ -41,10 +41,10 @@ namespace G2Map
                 this.Text = null;
                 this.ImageIndex = -1;
             }
-            public ImageComboItem(string IText, int IImageIndex)
+            public ImageComboItem(string text, int imageIndex)
             {
-                this.Text = IText;
-                this.ImageIndex = IImageIndex;
+                this.Text = text;
+                this.ImageIndex = imageIndex;
             }
 
             public override string ToString()
@@ -82,19 +82,19 @@ namespace G2Map
                 }
                 else if (this.Items[e.Index].GetType() == typeof(ImageComboItem)) //if the item is actually an ImageComboBox.ImageComboItem
                 {
-                    ImageComboItem ICI = (ImageComboItem)this.Items[e.Index];
+                    ImageComboItem item = (ImageComboItem)this.Items[e.Index];
                     // An out-of-range index would make ImageList.Draw throw, so such items, like
                     // those with -1, get text only.
-                    if (ICI.ImageIndex != -1 && ICI.ImageIndex < this.ImageList.Images.Count)
+                    if (item.ImageIndex != -1 && item.ImageIndex < this.ImageList.Images.Count)
                     {
-                        this.ImageList.Draw(e.Graphics, e.Bounds.Left, e.Bounds.Top, ICI.ImageIndex);
-                        e.Graphics.DrawString(ICI.Text, e.Font, drawBrush, new RectangleF(e.Bounds.Left + this.ImageList.ImageSize.Width, e.Bounds.Top, e.Bounds.Width - this.ImageList.ImageSize.Width, e.Bounds.Height), sFormat);
+                        this.ImageList.Draw(e.Graphics, e.Bounds.Left, e.Bounds.Top, item.ImageIndex);
+                        e.Graphics.DrawString(item.Text, e.Font, drawBrush, new RectangleF(e.Bounds.Left + this.ImageList.ImageSize.Width, e.Bounds.Top, e.Bounds.Width - this.ImageList.ImageSize.Width, e.Bounds.Height), sFormat);
                     }
                     else
                     {
                         // Text keeps the same offset as image rows, so entries with and without
                         // pictures line up.
-                        e.Graphics.DrawString(ICI.Text, e.Font, drawBrush, new RectangleF(e.Bounds.Left + this.ImageList.ImageSize.Width, e.Bounds.Top, e.Bounds.Width - this.ImageList.ImageSize.Width, e.Bounds.Height), sFormat);
+                        e.Graphics.DrawString(item.Text, e.Font, drawBrush, new RectangleF(e.Bounds.Left + this.ImageList.ImageSize.Width, e.Bounds.Top, e.Bounds.Width - this.ImageList.ImageSize.Width, e.Bounds.Height), sFormat);
                     }
                 }
                 else
